@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class GyroCam : MonoBehaviour
+{
+	public float rotationX;
+
+	public float rotationY;
+
+	public Vector3 originRot;
+
+	public Vector2 restrictionMin;
+
+	public Vector2 restrictionMax;
+
+	public bool isEnabled;
+
+	private void Start()
+	{
+		originRot = base.transform.localEulerAngles;
+		isEnabled = true;
+	}
+
+	private void Update()
+	{
+		if (isEnabled)
+		{
+			// Pitch in degrees from gravity, offset by 45 so a phone held tilted back reads near
+			// zero; 57.29578 converts radians to degrees.
+			float f = Mathf.Atan2(Input.acceleration.z, 0f - Input.acceleration.y) * 57.29578f + 45f;
+			float f2 = Mathf.Atan2(Input.acceleration.x, 0f - Input.acceleration.y) * 57.29578f;
+			// Maps tilt to a -1..1 step added per frame, so holding a tilt keeps the camera
+			// turning until the clamp stops it.
+			float num = Mathf.InverseLerp(-25f, 25f, f) * 2f - 1f;
+			float num2 = Mathf.InverseLerp(-45f, 45f, f2) * 2f - 1f;
+			rotationX += num2;
+			rotationY -= num;
+			// Clamping after accumulating keeps the rotation from winding past its limits and
+			// lagging when tilt reverses.
+			rotationX = Mathf.Clamp(rotationX, 0f - restrictionMin.x, restrictionMax.x);
+			rotationY = Mathf.Clamp(rotationY, 0f - restrictionMin.y, restrictionMax.y);
+			base.transform.localEulerAngles = new Vector3(originRot.x - rotationY, originRot.y + rotationX, originRot.z);
+		}
+	}
+}
