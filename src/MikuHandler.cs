@@ -121,9 +121,8 @@ public class MikuHandler : MonoBehaviour
 	public void ChangeQuality()
 	{
 		int qualityLevel = QualitySettings.GetQualityLevel();
-		qualityLevel--;
-		// Stepping down from 0 gives -1, since C# remainder keeps the sign; fpsTest stops at level
-		// 0 before this can happen.
+		qualityLevel += 5;
+		// Adding 5, not subtracting 1, wraps 0 to 5, since C# remainder keeps the sign.
 		qualityLevel %= 6;
 		QualitySettings.SetQualityLevel(qualityLevel, applyExpensiveChanges: true);
 	}
