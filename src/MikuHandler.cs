@@ -79,7 +79,7 @@ public class MikuHandler : MonoBehaviour
 		mAnimator.SetInteger("STATUS", 1);
 		// Cancels any pending Reset, including a dance's long timer, so repeated taps keep
 		// extending the smile rather than stacking resets.
-		CancelInvoke();
+		CancelInvoke("Reset");
 		// The smile lasts half a second before returning to idle.
 		Invoke("Reset", 0.5f);
 		mAudio.Stop();

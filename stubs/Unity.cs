@@ -137,8 +137,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float delay) => invokes.Add((methodName, time + delay));
 
-		public void CancelInvoke() => invokes.Clear();
-
 		public void CancelInvoke(string methodName) => invokes.RemoveAll(invoke => invoke.name == methodName);
 
 		private void Run(string methodName) => GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);

@@ -71,6 +71,7 @@ public class SceneTests
 		Host.Wait(1f);
 		AssertStatus("setCurrentQualityLevel(3)");
 		Send("AutoDetectQuality", "3");
+		Host.Touch(150f, 200f);
 		Host.Wait(5f, 20f);
 		AssertStatus("setCurrentQualityLevel(0)");
 	}
