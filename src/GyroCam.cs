@@ -16,7 +16,7 @@ public class GyroCam : MonoBehaviour
 
 	private void Start()
 	{
-		originRot = base.transform.localEulerAngles;
+		originRot = transform.localEulerAngles;
 		isEnabled = true;
 	}
 
@@ -24,21 +24,20 @@ public class GyroCam : MonoBehaviour
 	{
 		if (isEnabled)
 		{
-			// Pitch in degrees from gravity, offset by 45 so a phone held tilted back reads near
-			// zero; 57.29578 converts radians to degrees.
-			float f = Mathf.Atan2(Input.acceleration.z, 0f - Input.acceleration.y) * 57.29578f + 45f;
-			float f2 = Mathf.Atan2(Input.acceleration.x, 0f - Input.acceleration.y) * 57.29578f;
+			// Pitch in degrees from gravity, offset by 45 so a phone held tilted back reads near zero.
+			float pitch = Mathf.Atan2(Input.acceleration.z, 0f - Input.acceleration.y) * Mathf.Rad2Deg + 45f;
+			float roll = Mathf.Atan2(Input.acceleration.x, 0f - Input.acceleration.y) * Mathf.Rad2Deg;
 			// Maps tilt to a -1..1 step added per frame, so holding a tilt keeps the camera
 			// turning until the clamp stops it.
-			float num = Mathf.InverseLerp(-25f, 25f, f) * 2f - 1f;
-			float num2 = Mathf.InverseLerp(-45f, 45f, f2) * 2f - 1f;
-			rotationX += num2;
-			rotationY -= num;
+			float pitchStep = Mathf.InverseLerp(-25f, 25f, pitch) * 2f - 1f;
+			float rollStep = Mathf.InverseLerp(-45f, 45f, roll) * 2f - 1f;
+			rotationX += rollStep;
+			rotationY -= pitchStep;
 			// Clamping after accumulating keeps the rotation from winding past its limits and
 			// lagging when tilt reverses.
 			rotationX = Mathf.Clamp(rotationX, 0f - restrictionMin.x, restrictionMax.x);
 			rotationY = Mathf.Clamp(rotationY, 0f - restrictionMin.y, restrictionMax.y);
-			base.transform.localEulerAngles = new Vector3(originRot.x - rotationY, originRot.y + rotationX, originRot.z);
+			transform.localEulerAngles = new Vector3(originRot.x - rotationY, originRot.y + rotationX, originRot.z);
 		}
 	}
 }

@@ -177,6 +177,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
+
 		public static float Atan2(float y, float x) => MathF.Atan2(y, x);
 
 		public static float InverseLerp(float a, float b, float value) => Clamp((value - a) / (b - a), 0f, 1f);
