@@ -43,9 +43,8 @@ public class MikuHandler : MonoBehaviour
 			{
 				continue;
 			}
-			Ray ray = mCam.ScreenPointToRay(Input.GetTouch(i).position);
-			RaycastHit hitInfo;
-			if (Physics.Raycast(ray, out hitInfo) && hitInfo.transform.name == base.gameObject.name)
+			Ray ray = mCam.ScreenPointToRay(touch.position);
+			if (Physics.Raycast(ray, out RaycastHit hitInfo) && hitInfo.transform.name == gameObject.name)
 			{
 				Smile(string.Empty);
 			}
@@ -114,8 +113,8 @@ public class MikuHandler : MonoBehaviour
 	public void SetQualityLevel(string l)
 	{
 		// Throws on non-numeric input; numeric values are kept within the six levels 0..5.
-		int num = Mathf.Clamp(int.Parse(l), 0, 5);
-		QualitySettings.SetQualityLevel(num, applyExpensiveChanges: true);
+		int level = Mathf.Clamp(int.Parse(l), 0, 5);
+		QualitySettings.SetQualityLevel(level, applyExpensiveChanges: true);
 	}
 
 	public void ChangeQuality()
